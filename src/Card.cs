@@ -8,9 +8,7 @@ namespace Proxer6Lib
 
         public override string ToString()
         {
-            // The format string puts "\n\r" between the label and the number, which is the reverse
-            // of the usual "\r\n" order.
-            return String.Format("Card\n\r" +
+            return String.Format("Card\r\n" +
                 "Number: {0}", Number);
         }
     }

@@ -46,21 +46,24 @@ namespace Proxer6Lib
             ProcessData(data);
         }
 
+        string rest = "";
+
         private void ProcessData(byte[] data)
         {
-            var stringData = Encoding.ASCII.GetString(data);
+            var stringData = rest + Encoding.ASCII.GetString(data);
 
 
             var startIndex = stringData.IndexOf("\r\n");
-            if( startIndex > -1)
+            while( startIndex > -1)
             {
-                // Everything except the last two characters becomes the number, so the line break
-                // is expected to be at the end of this chunk.
-                var card = new Card() { Number = stringData.Substring(0, stringData.Length - 2) };
+                var card = new Card() { Number = stringData.Substring(0, startIndex) };
 
                 if (OnCardRead != null)
                     OnCardRead(this, card);
+                stringData = stringData.Substring(startIndex + 2);
+                startIndex = stringData.IndexOf("\r\n");
             }
+            rest = stringData;
             
             
         }
