@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using Proxer6Lib;
 using Xunit;
 
 namespace Proxer6Lib.Tests
@@ -22,8 +21,8 @@ namespace Proxer6Lib.Tests
         [Fact]
         public void ReadsEachLineAsCardUntilDisposed()
         {
-            var script = Path.Combine(AppContext.BaseDirectory, "proxer6_reader.py 58");
-            var start = new ProcessStartInfo("python3", script) { RedirectStandardInput = true, RedirectStandardOutput = true };
+            var script = Path.Combine(AppContext.BaseDirectory, "proxer6_reader.py");
+            var start = new ProcessStartInfo("python3", script + " 58") { RedirectStandardInput = true, RedirectStandardOutput = true };
             using (var reader = Process.Start(start))
             {
                 reader.StandardOutput.ReadLine();
