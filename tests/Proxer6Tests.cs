@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using Xunit;
 
 namespace Proxer6Lib.Tests
@@ -30,11 +29,12 @@ namespace Proxer6Lib.Tests
                 var p = new Proxer6();
                 p.OnCardRead += (sender, card) => numbers.Add(card.Number);
                 Assert.Equal(0, p.Init(58));
-                Send(reader, "0012");
-                Thread.Sleep(300);
-                Send(reader, "345678\n111\n222\n");
+                Send(reader, "111\n0012");
                 string number;
-                foreach (var expected in new[] { "0012345678", "111", "222" })
+                Assert.True(numbers.TryTake(out number, 5000));
+                Assert.Equal("111", number);
+                Send(reader, "345678\n222\n");
+                foreach (var expected in new[] { "0012345678", "222" })
                 {
                     Assert.True(numbers.TryTake(out number, 5000));
                     Assert.Equal(expected, number);
